@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class clothController : MonoBehaviour {
+
+	Component[] compo;
+
+
+	/// <summary>
+	/// tearFactor is set to 1 and then back to 0 on every child cloth.
+	/// </summary>
+	public void restartSimulation(){
+
+		compo = GetComponentsInChildren<InteractiveCloth>();
+		
+		foreach(InteractiveCloth compo3 in compo){
+			compo3.tearFactor=1f;
+			compo3.tearFactor=0f;
+		}
+
+		
+
+	}
+}

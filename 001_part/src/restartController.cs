@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class restartController : MonoBehaviour {
+	public restartController () {
+	}
+
+	void OnMouseDown()
+	{
+		// Reloads the current scene on press rather than release.
+		Application.LoadLevel(Application.loadedLevel);
+	}
+}
