@@ -18,12 +18,14 @@ public class ButtonMenu : MonoBehaviour {
 	void OnMouseDown()
 	{
 		onTouch = true;
+		guiTexture.texture = OnTouch;
 		OldMousePos = Input.mousePosition;
 	}
 	
 	void OnMouseUp()
 	{
 		onTouch = false;
+		guiTexture.texture = NotOnTouch;
 	}
 	
 	// Use this for initialization

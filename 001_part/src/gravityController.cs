@@ -327,7 +327,7 @@ private int nextGrav;
 				}
 			}
 			//Récupérons le vecteur de l'acceleration du Devise, qui donne les valeurs pour chacun des plan
-				Vector3 acc=Input.acceleration;
+				Vector3 acc=PlayerPrefs.GetString("Grav")!="Manu" ? Input.acceleration : Vector3.zero;
 			//Si le vector des y de l'accel est > ou < à 0.7, soit le device est en position de landscape, alors on change la gravité.
 				if(acc.y>0.7f)
 				{

@@ -103,9 +103,8 @@ public class subtitleController : MonoBehaviour {
                 s_currentSubtitle = null;
             }
             playAudioClip();
-            // This shows the French first subtitle even when the language is English.
-            playSubtitles(m_subtitle);
-            s_currentSubtitle = m_subtitle;
+            playSubtitles(m_lastSubtitle);
+            s_currentSubtitle = m_lastSubtitle;
         }
         if(m_subtitlePlayed)
         {

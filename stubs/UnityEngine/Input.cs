@@ -1,0 +1,126 @@
+// Stand-in for the Unity engine, written from the game's calls: input as the host sets it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None, Backspace, Tab, Return, Escape, Space,
+		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1, Mouse2
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public enum DeviceOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, FaceUp, FaceDown }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public Vector2 deltaPosition { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
+		static GameObject mouseDownTarget;
+
+		public static Vector3 mousePosition;
+		public static Touch[] touches = new Touch[0];
+		public static Vector3 acceleration;
+		public static DeviceOrientation deviceOrientation;
+
+		public static int touchCount { get { return touches.Length; } }
+		public static Touch GetTouch(int index) { return touches[index]; }
+
+		public static bool GetKey(KeyCode key) { return held.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
+		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
+		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
+		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
+
+		// Host side: a key or mouse button goes down (held, and pressed this frame) or up.
+		public static void Press(KeyCode key)
+		{
+			if (held.Add(key)) down.Add(key);
+		}
+
+		public static void Release(KeyCode key)
+		{
+			if (held.Remove(key)) up.Add(key);
+		}
+
+		internal static void EndFrame()
+		{
+			down.Clear();
+			up.Clear();
+		}
+
+		internal static void Reset()
+		{
+			held.Clear();
+			EndFrame();
+			mousePosition = Vector3.zero;
+			touches = new Touch[0];
+			acceleration = Vector3.zero;
+			deviceOrientation = DeviceOrientation.Unknown;
+			mouseDownTarget = null;
+		}
+
+		// OnMouseDown, OnMouseUp and OnMouseOver for the GUITexture under the mouse, else the
+		// collider that the main camera's ray hits.
+		internal static void SendMouseMessages()
+		{
+			GameObject over = MouseTarget();
+			if (GetMouseButtonDown(0) && over != null)
+			{
+				mouseDownTarget = over;
+				Host.SendToObject(over, "OnMouseDown", null);
+			}
+			if (over != null) Host.SendToObject(over, "OnMouseOver", null);
+			if (GetMouseButtonUp(0) && mouseDownTarget != null)
+			{
+				Host.SendToObject(mouseDownTarget, "OnMouseUp", null);
+				mouseDownTarget = null;
+			}
+		}
+
+		static GameObject MouseTarget()
+		{
+			GUIElement gui = GUILayer.TopElement(mousePosition);
+			if (gui != null) return gui.gameObject;
+			Camera cam = Camera.main;
+			RaycastHit hit;
+			if (cam != null && Physics.Raycast(cam.ScreenPointToRay(mousePosition), out hit)) return hit.collider.gameObject;
+			return null;
+		}
+	}
+
+	public static class Time
+	{
+		public static float time;
+		public static int frameCount;
+		public static float deltaTime { get { return fixedDeltaTime; } }
+		public static float fixedDeltaTime { get { return 0.02f; } }
+	}
+
+	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
+
+	public static class Screen
+	{
+		public static int width = 1280;
+		public static int height = 800;
+		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			Screen.width = width;
+			Screen.height = height;
+		}
+	}
+}
