@@ -233,10 +233,10 @@ static class Kit
 			Obj(side + "3Check", checks, "Untagged", x, 0.5f, 0);
 			Obj(side + "4Check", checks, "Untagged", x, 1.0f, 0);
 		}
-		Obj("P1Check", checks, "Untagged", -0.3f, 2.3f, 0);
+		Obj("P1Check", checks, "Untagged", -0.3f, 1.9f, 0);
 		Obj("P2Check", checks, "Untagged", -0.3f, 0.2f, 0);
 		Obj("P3Check", checks, "Untagged", 0.3f, 0.2f, 0);
-		Obj("P4Check", checks, "Untagged", 0.3f, 2.3f, 0);
+		Obj("P4Check", checks, "Untagged", 0.3f, 1.9f, 0);
 		Obj("WIP_Anim_Idle_01", Hero, "Anim").Add<Animator>();
 		Obj("Particles", Hero).Add<ParticleSystem>().enableEmission = false;
 		Obj("Cape", Hero).Add<InteractiveCloth>();
@@ -275,7 +275,7 @@ static class Kit
 		GameObject lights = Obj("Lights");
 		for (int i = 0; i < 3; i++) Obj("Light" + i, lights).Add<Light>();
 		foreach (string bg in new[] { "BG_Joy", "BG_Ntr", "BG_Ang" }) Obj(bg).Add<MeshRenderer>();
-		GameObject eye = Obj("Eye", null, "Eye", 0, 5, 0);
+		GameObject eye = Obj("Eye", null, "Eye", 0, 5, 3);
 		eye.Box();
 		Obj("Paupiere", eye).Add<SkinnedMeshRenderer>();
 		eye.Add<eyeController>();
