@@ -266,6 +266,7 @@ static class Kit
 		Gui("Resume", boutons, "BoutonResume", 0.5f, 0.6f, 0.1f, 0.1f, left).Add<Pause>();
 		Gui("Menu", boutons, "BoutonMainMenu", 0.5f, 0.4f, 0.1f, 0.1f, left).Add<MainMenu>();
 		Gui("Skip", boutons, "BoutonSkip", 0.75f, 0.5f, 0.1f, 0.1f, left).Add<Skip>();
+		foreach (string hidden in new[] { "Resume", "Menu", "Skip" }) boutons.transform.Find(hidden).guiTexture.enabled = false;
 		boutons.Add<ButtonOrientation>();
 		Gui("DeadZone", hud, "Untagged", 0.15f, 0.1f, 0.3f, 0.2f);
 		GameObject fade = Gui("Fade", null, "Untagged", 0.5f, 0.5f, 1, 1);

@@ -28,6 +28,7 @@ public class VoiceTests
 		Kit.Level("1_level1", () => { Voice().audio.clip = Kit.Clip("talk", 1); Altar("Altar1", 8); });
 		GameObject eye = GameObject.FindWithTag("Eye");
 		eyeController ctl = eye.GetComponent<eyeController>();
+		float z = eye.transform.position.z;
 		// Follows the point 4 above the camera's aim, slowly.
 		At(8, 5);
 		Assert.True(eye.transform.position.x < 2, "" + eye.transform.position);
@@ -40,9 +41,9 @@ public class VoiceTests
 		Kit.Click(eye);
 		Assert.False(hero.isPlaying);
 		Host.Step(30);
-		Assert.InRange(eye.transform.position.z, .5f, 1);
+		Assert.InRange(eye.transform.position.z, z + .5f, z + 1);
 		Host.Seconds(2);
-		Assert.InRange(eye.transform.position.z, -.1f, .1f);
+		Assert.InRange(eye.transform.position.z, z - .1f, z + .1f);
 		Kit.Click(eye);
 		Assert.True(hero.isPlaying);
 		Assert.StartsWith("random_oeil_", hero.clip.name);

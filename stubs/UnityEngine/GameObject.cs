@@ -52,6 +52,11 @@ namespace UnityEngine
 		{
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
+			if (type == typeof(Rigidbody) && GetComponent(type) != null)
+			{
+				Debug.LogError("The component Rigidbody can't be added because " + name + " already contains the same component.");
+				return null;
+			}
 			Component c = AddComponentInternal(type);
 			if (c is Behaviour && activeInHierarchy && !Host.loading) Host.Awake((Behaviour)c);
 			return c;

@@ -42,6 +42,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			Screen.width = 1280;
 			Screen.height = 800;
+			Screen.orientation = ScreenOrientation.LandscapeLeft;
 			QuitRequested = false;
 			OpenedURL = null;
 			Errors.Clear();
