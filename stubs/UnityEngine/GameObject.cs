@@ -44,8 +44,6 @@ namespace UnityEngine
 			if (value && activeInHierarchy) Host.AwakeTree(this);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
 		// Components
 
 		public Component AddComponent(Type type)

@@ -36,7 +36,6 @@ namespace UnityEngine
 			pendingLevel = null;
 			Application.loadedLevelName = "";
 			Time.time = 0;
-			Time.frameCount = 0;
 			Physics.Reset();
 			Input.Reset();
 			PlayerPrefs.DeleteAll();
@@ -77,7 +76,6 @@ namespace UnityEngine
 		static void Frame()
 		{
 			Time.time += Time.deltaTime;
-			Time.frameCount++;
 			StartPending();
 			Send("FixedUpdate");
 			Physics.Step();

@@ -16,7 +16,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
@@ -104,7 +103,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time;
-		public static int frameCount;
 		public static float deltaTime { get { return fixedDeltaTime; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 	}

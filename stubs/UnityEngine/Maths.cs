@@ -49,7 +49,6 @@ namespace UnityEngine
 
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
-		public static float value { get { return (float)random.NextDouble(); } }
 		public static int seed { set { random = new System.Random(value); } }
 	}
 
@@ -63,8 +62,6 @@ namespace UnityEngine
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color green { get { return new Color(0, 1, 0); } }
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
@@ -86,7 +83,6 @@ namespace UnityEngine
 		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
 
 		public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-		public Vector3 GetPoint(float distance) { return origin + dir * distance; }
 	}
 
 	public struct RaycastHit

@@ -76,12 +76,6 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
 			return (Object[])result;
 		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -93,7 +87,4 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HideInInspector : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute { }
 }

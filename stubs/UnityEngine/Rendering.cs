@@ -107,8 +107,6 @@ namespace UnityEngine
 		public string text = "";
 	}
 
-	public enum LightType { Spot, Directional, Point }
-
 	public class Light : Behaviour
 	{
 		public float intensity = 1;

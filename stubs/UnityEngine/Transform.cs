@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine, written from the game's calls: the object's place in the scene tree.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -45,7 +44,6 @@ namespace UnityEngine
 		public Transform root { get { return parent == null ? this : parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Transform Find(string path)
 		{
@@ -81,12 +79,6 @@ namespace UnityEngine
 		{
 			get { return localRotation.eulerAngles; }
 			set { localRotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 TransformPoint(Vector3 p)
