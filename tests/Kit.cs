@@ -45,10 +45,12 @@ static class Kit
 		return s;
 	}
 
-	// A fresh game whose first scene is built by build.
-	public static void Play(string level, Action build)
+	// A fresh game whose first scene is built by build: no saved data, unless saved asks for what
+	// the last save wrote.
+	public static void Play(string level, Action build, bool saved = false)
 	{
 		Host.Reset();
+		if (!saved) PlayerPrefs.DeleteAll();
 		Host.Register(level, build);
 		Host.Load(level);
 		Host.Step();
@@ -101,12 +103,10 @@ static class Kit
 	}
 
 	// The main menu, "menu principal": camera, pages, buttons on them, clan page.
-	public static void Menu(Action extra = null)
+	public static void Menu(Action extra = null, bool saved = false)
 	{
-		Play("menu principal", () => { BuildMenu(); if (extra != null) extra(); });
+		Play("menu principal", () => { BuildMenu(); if (extra != null) extra(); }, saved);
 	}
-
-	public static GameObject Page(string name) { return GameObject.Find(name); }
 
 	static void BuildMenu()
 	{
@@ -290,7 +290,7 @@ static class Kit
 		Hero.Add<clothController>();
 	}
 
-	// The score screen under the camera, hidden until the level is won.
+	// The score screen under the camera, hidden until the level is won, with its NextLevel button.
 	static void BuildScores(GameObject cam)
 	{
 		GameObject scores = Obj("EcranScores", cam, "Untagged", 0, 0, 4);
@@ -303,6 +303,9 @@ static class Kit
 			Obj("Chiffre2", g).Add<SpriteRenderer>();
 		}
 		Obj("Soleil", scores).Add<MeshRenderer>();
+		GameObject next = Obj("NextLevel", scores, "Untagged", 1.5f, -1, 4);
+		next.Box(0.8f, 0.4f, 0.2f);
+		next.Add<NextLevel>();
 		GestionEcranScores screen = scores.Add<GestionEcranScores>();
 		screen.spriteNb = Digits();
 		screen.SoleilBronze = new Texture2D(1, 1) { name = "Bronze" };

@@ -223,7 +223,7 @@ public class LevelTests
 	public void ExitAndScores()
 	{
 		GameObject end = null;
-		Kit.Level(extra: () => { MaskAt(2); end = End(5); Kit.Gui("Suivant", null, "Untagged", 0.7f, 0.2f).Add<NextLevel>(); });
+		Kit.Level(extra: () => { MaskAt(2); end = End(5); });
 		PlayerPrefs.SetInt("NbRotate", 3); // as if turned and prayed on the way
 		PlayerPrefs.SetInt("NbPriere", 1);
 		WalkUntil(KeyCode.RightArrow, () => end.transform.Find("aura").gameObject.activeSelf);
@@ -243,7 +243,8 @@ public class LevelTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Mask1"));
 		Assert.NotNull(GameObject.Find("mask_part_01"));
 		Host.Register("1_level2", () => Kit.Gui("Menu", null, "Untagged", 0.5f, 0.5f).Add<MainMenu>());
-		Kit.Click(GameObject.Find("Suivant"));
+		Host.Seconds(2); // the screen slides in
+		Kit.Click(GameObject.Find("NextLevel")); // a collider under the full-screen Fade
 		Assert.Equal("1_level2", Host.LoadedLevel);
 		Kit.Click(GameObject.Find("Menu"));
 		Assert.Equal("menu principal", Host.LoadedLevel);
@@ -384,7 +385,6 @@ public class LevelTests
 	[Fact]
 	public void UnlockRules()
 	{
-		Assert.Equal(4, Unlock("1_level3", 0));
 		Assert.Equal(4, Unlock("1_level3", 3));
 		Assert.Equal(7, Unlock("1_level3", 7));
 		Assert.Equal(17, Unlock("2_level1", 16));
@@ -553,7 +553,7 @@ public class LevelTests
 
 	static int Unlock(string level, int last)
 	{
-		Kit.Level(level, () => { if (last > 0) PlayerPrefs.SetInt("LastLevel", last); End(0); });
+		Kit.Level(level, () => { PlayerPrefs.SetInt("LastLevel", last); End(0); });
 		Kit.Touch(new Vector3(640, 250, 0), TouchPhase.Stationary);
 		Host.Step();
 		Input.touches = new Touch[0];

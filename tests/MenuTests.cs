@@ -65,6 +65,13 @@ public class MenuTests
 		Assert.Equal("Auto", PlayerPrefs.GetString("Grav"));
 		Click("Facebook");
 		Assert.Equal("https://www.facebook.com/SamplePage?fref=ts", Host.OpenedURL);
+		// The choice is saved when the game quits and read back at the next start.
+		Click("sten");
+		Go("RetourOptionsMenu");
+		Click("Quitter");
+		Kit.Menu(saved: true);
+		Assert.Equal("EN", PlayerPrefs.GetString("ST"));
+		Go("Options");
 		Click("ResetCache");
 		Assert.False(PlayerPrefs.HasKey("ST") || PlayerPrefs.HasKey("Grav"));
 		Assert.Empty(Host.Errors);

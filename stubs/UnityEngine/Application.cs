@@ -18,7 +18,12 @@ namespace UnityEngine
 
 		public static void LoadLevel(int index) { LoadLevel(Host.levels[index]); }
 
-		public static void Quit() { Host.QuitRequested = true; }
+		// Saved data is written when the game quits.
+		public static void Quit()
+		{
+			PlayerPrefs.Save();
+			Host.QuitRequested = true;
+		}
 
 		public static void OpenURL(string url) { Host.OpenedURL = url; }
 	}
@@ -28,8 +33,12 @@ namespace UnityEngine
 		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
 		static readonly string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
 
-		static PlayerPrefs()
+		static PlayerPrefs() { Load(); }
+
+		// What the last save wrote, as the game reads it when it starts.
+		internal static void Load()
 		{
+			values.Clear();
 			if (!File.Exists(file)) return;
 			foreach (string line in File.ReadAllLines(file))
 			{

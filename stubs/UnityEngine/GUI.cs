@@ -49,7 +49,6 @@ namespace UnityEngine
 	public class GUIElement : Behaviour
 	{
 		public virtual bool HitTest(Vector3 screenPosition) { return false; }
-		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 	}
 
 	// Placed in viewport units: the transform's x and y are its centre, its scale its size, plus pixelInset.

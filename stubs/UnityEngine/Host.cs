@@ -24,7 +24,7 @@ namespace UnityEngine
 		// Exceptions thrown by scripts' messages, as Unity's console shows them.
 		public static readonly List<Exception> Errors = new List<Exception>();
 
-		// Forgets the scene, saved data in memory, input and time: a fresh start of the game.
+		// Forgets the scene, input and time, and reads the saved data back: a new start of the game.
 		public static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) go.MarkDestroyed();
@@ -38,7 +38,7 @@ namespace UnityEngine
 			Time.time = 0;
 			Physics.Reset();
 			Input.Reset();
-			PlayerPrefs.DeleteAll();
+			PlayerPrefs.Load();
 			Screen.width = 1280;
 			Screen.height = 800;
 			Screen.orientation = ScreenOrientation.LandscapeLeft;
@@ -81,7 +81,6 @@ namespace UnityEngine
 			Physics.Step();
 			Input.SendMouseMessages();
 			Send("Update");
-			Send("LateUpdate");
 			EndOfFrame();
 			Input.EndFrame();
 		}

@@ -5,9 +5,7 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1, Mouse2
+		Escape, D, E, Q, S, Z, UpArrow, RightArrow, LeftArrow, Mouse0
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -26,7 +24,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
-		static GameObject mouseDownTarget;
+		static readonly List<GameObject> mouseDownTargets = new List<GameObject>();
 
 		public static Vector3 mousePosition;
 		public static Touch[] touches = new Touch[0];
@@ -68,35 +66,37 @@ namespace UnityEngine
 			touches = new Touch[0];
 			acceleration = Vector3.zero;
 			deviceOrientation = DeviceOrientation.Unknown;
-			mouseDownTarget = null;
+			mouseDownTargets.Clear();
 		}
 
-		// OnMouseDown, OnMouseUp and OnMouseOver for the GUITexture under the mouse, else the
-		// collider that the main camera's ray hits.
+		// OnMouseDown, OnMouseOver and OnMouseUp, as Unity sends them, for the GUI element under the
+		// mouse and for the collider that the main camera's ray hits; OnMouseUp goes to the objects
+		// that got the OnMouseDown.
 		internal static void SendMouseMessages()
 		{
-			GameObject over = MouseTarget();
-			if (GetMouseButtonDown(0) && over != null)
+			foreach (GameObject over in MouseTargets())
 			{
-				mouseDownTarget = over;
-				Host.SendToObject(over, "OnMouseDown", null);
+				if (GetMouseButtonDown(0))
+				{
+					mouseDownTargets.Add(over);
+					Host.SendToObject(over, "OnMouseDown", null);
+				}
+				Host.SendToObject(over, "OnMouseOver", null);
 			}
-			if (over != null) Host.SendToObject(over, "OnMouseOver", null);
-			if (GetMouseButtonUp(0) && mouseDownTarget != null)
-			{
-				Host.SendToObject(mouseDownTarget, "OnMouseUp", null);
-				mouseDownTarget = null;
-			}
+			if (!GetMouseButtonUp(0)) return;
+			foreach (GameObject target in mouseDownTargets.ToArray()) Host.SendToObject(target, "OnMouseUp", null);
+			mouseDownTargets.Clear();
 		}
 
-		static GameObject MouseTarget()
+		static List<GameObject> MouseTargets()
 		{
+			List<GameObject> targets = new List<GameObject>();
 			GUIElement gui = GUILayer.TopElement(mousePosition);
-			if (gui != null) return gui.gameObject;
+			if (gui != null) targets.Add(gui.gameObject);
 			Camera cam = Camera.main;
 			RaycastHit hit;
-			if (cam != null && Physics.Raycast(cam.ScreenPointToRay(mousePosition), out hit)) return hit.collider.gameObject;
-			return null;
+			if (cam != null && Physics.Raycast(cam.ScreenPointToRay(mousePosition), out hit)) targets.Add(hit.collider.gameObject);
+			return targets;
 		}
 	}
 

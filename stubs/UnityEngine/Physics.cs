@@ -110,7 +110,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float mass = 1;
 		public bool useGravity = true;
-		public bool isKinematic;
 		internal Vector3? target;
 
 		public Vector3 position
@@ -129,7 +128,6 @@ namespace UnityEngine
 		{
 			if (target.HasValue) transform.position = target.Value;
 			target = null;
-			if (isKinematic) return;
 			if (useGravity) velocity += Physics.gravity * Time.fixedDeltaTime;
 			transform.position += velocity * Time.fixedDeltaTime;
 		}
@@ -172,12 +170,12 @@ namespace UnityEngine
 			return all;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
-			return Raycast(ray.origin, ray.direction, out hitInfo, distance, layerMask);
+			return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity);
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask = DefaultRaycastLayers)
 		{
 			hitInfo = new RaycastHit();
 			direction = direction.normalized;
@@ -194,7 +192,7 @@ namespace UnityEngine
 				if (t <= best)
 				{
 					best = t;
-					hitInfo = new RaycastHit { collider = c, distance = t, point = origin + direction * t };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return hitInfo.collider != null;
@@ -203,12 +201,6 @@ namespace UnityEngine
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask = DefaultRaycastLayers)
 		{
 			return Raycast(start, end - start, out hitInfo, (end - start).magnitude + 1e-4f, layerMask);
-		}
-
-		public static bool Linecast(Vector3 start, Vector3 end, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit hit;
-			return Linecast(start, end, out hit, layerMask);
 		}
 
 		// Moves the bodies, then finds overlapping colliders: triggers get their messages, solid
@@ -244,9 +236,7 @@ namespace UnityEngine
 				Send(a, b, begins ? "OnTriggerEnter" : "OnTriggerStay");
 				return;
 			}
-			bool da = ra != null && !ra.isKinematic, db = rb != null && !rb.isKinematic;
-			if (!da && !db) return;
-			if (da && (!db || ra.mass <= rb.mass)) PushOut(ra, depth);
+			if (ra != null && (rb == null || ra.mass <= rb.mass)) PushOut(ra, depth);
 			else PushOut(rb, -depth);
 			if (begins) Send(a, b, "OnCollisionEnter");
 		}

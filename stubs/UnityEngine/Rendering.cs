@@ -8,17 +8,14 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public int width, height;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, name = texture == null ? "" : texture.name };
+			return new Sprite { name = texture == null ? "" : texture.name };
 		}
 	}
 
@@ -121,7 +118,6 @@ namespace UnityEngine
 		public bool isPlaying;
 
 		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
 	}
 
 	public class InteractiveCloth : Component
@@ -143,12 +139,6 @@ namespace UnityEngine
 		public void Play(string stateName) { state = stateName; }
 		public void CrossFade(string stateName, float transitionDuration) { state = stateName; }
 		public void SetBool(string name, bool value) { bools[name] = value; }
-
-		public bool GetBool(string name)
-		{
-			bool b;
-			return bools.TryGetValue(name, out b) && b;
-		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
 	}

@@ -96,11 +96,7 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-		}
+		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		public Vector3 right
 		{
@@ -108,11 +104,7 @@ namespace UnityEngine
 			set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
 		}
 
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-			set { rotation = Quaternion.FromToRotation(Vector3.forward, value); }
-		}
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
