@@ -560,13 +560,11 @@ public class LevelTests
 		return PlayerPrefs.GetInt("LastLevel");
 	}
 
-	// Turns with the key and returns the move along the former up.
+	// Turns with the key (read in a frame, handled at the next physics step) and returns the move along the former up.
 	static float Lift(KeyCode key)
 	{
 		Vector3 up = H.transform.up, p = H.transform.position;
-		Input.Press(key);
-		Host.Step();
-		Input.Release(key);
+		Kit.Key(key);
 		return Vector3.Dot(H.transform.position - p, up);
 	}
 

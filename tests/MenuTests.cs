@@ -73,7 +73,8 @@ public class MenuTests
 		Assert.Equal("EN", PlayerPrefs.GetString("ST"));
 		Go("Options");
 		Click("ResetCache");
-		Assert.False(PlayerPrefs.HasKey("ST") || PlayerPrefs.HasKey("Grav"));
+		Assert.False(PlayerPrefs.HasKey("Grav"));
+		Assert.Equal("FR", PlayerPrefs.GetString("ST")); // back to the first launch's subtitles
 		Assert.Empty(Host.Errors);
 	}
 

@@ -32,6 +32,11 @@ public class GestionMusiques : MonoBehaviour {
 	/// StateGod must match a child named "Music " + StateGod, such as "Joy", "Anger" or "Neutral".
 	/// </summary>
 	public void ChangeMusic (string StateGod) {
+		// A crossfade still under way ends here: its incoming track becomes the current one.
+		if(Change){
+			CurrentMusic.volume = 0;
+			CurrentMusic = NextMusic;
+		}
 		NextMusic = transform.FindChild("Music "+StateGod).GetComponent<AudioSource>();
 		NextMusic.volume = 0;
 		Change = true;

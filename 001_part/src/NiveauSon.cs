@@ -20,6 +20,7 @@ public class NiveauSon : MonoBehaviour {
 	// Usefulness to initialize the volume when loading the scene
 	void Start(){
 		if(transform.name=="Music") {
+			Volume = PlayerPrefs.GetFloat(transform.name + "Volume", Volume);
 			GameObject.Find("Main Camera").GetComponent<AudioSource>().volume = Volume;
 		}
 	}

@@ -508,7 +508,7 @@ public class characterController : MonoBehaviour {
             (groundedRight && hitRight.collider.gameObject.tag == "MovingPlateform"))
         {
             onMovingPlat = true;
-            if (groundedLeft)
+            if (groundedLeft && hitLeft.collider.gameObject.tag == "MovingPlateform")
                 plateform = hitLeft.transform;
             else
                 plateform = hitRight.transform;

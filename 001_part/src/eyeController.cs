@@ -87,7 +87,7 @@ public class eyeController : MonoBehaviour {
 				}
 
 		}
-		if(((Input.touchCount==1)&&(Input.touches[0].phase==TouchPhase.Began))||(Input.GetKey(KeyCode.Mouse0))){
+		if(((Input.touchCount==1)&&(Input.touches[0].phase==TouchPhase.Began))||(Input.GetKeyDown(KeyCode.Mouse0))){
 			Vector3 touch;
 			if(Input.touchCount==1)
 					touch = Input.touches[0].position;

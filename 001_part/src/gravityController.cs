@@ -44,6 +44,9 @@ private int nextGrav;
 	private GUILayer GUI;
 	
 	private static Dictionary<string,int> d;
+	// Presses read in Update and kept for the next physics step, so none is missed between two
+	// steps nor handled again when several steps run in one frame.
+	private List<KeyCode> pressed = new List<KeyCode>();
 	// Use this for initialization
 	//Sera appelé bien avant le premier frame actualisé
 	void Awake ()
@@ -60,8 +63,20 @@ private int nextGrav;
 		PlayerBox=GameObject.FindGameObjectWithTag ("Player").GetComponent<BoxCollider>();
 	}
 	
+	void Update ()
+	{
+		foreach (KeyCode key in new KeyCode[] {KeyCode.Z, KeyCode.S, KeyCode.Q, KeyCode.D, KeyCode.Mouse0}) {
+			if (Input.GetKeyDown (key)) {
+				pressed.Add (key);
+			}
+		}
+	}
+
 	void FixedUpdate ()
 	{
+		// This step's presses; those made while praying or paused are dropped.
+		List<KeyCode> keys = new List<KeyCode> (pressed);
+		pressed.Clear ();
 		//Si le joueur prie, il ne peut pas changer la gravité
 		if (GetComponent<characterController> ().isPraying) {
 			return;
@@ -91,8 +106,12 @@ private int nextGrav;
 				BoxTest=false;
 				ChangeBox=false;
 				timeBox=0;
+				// The boss may have been destroyed since the turn.
+				if(GameObject.FindGameObjectWithTag("Boss"))
+				{
 				GameObject.FindGameObjectWithTag("Boss").GetComponent<BoxCollider>().center=new Vector3(0,7,0);
 				GameObject.FindGameObjectWithTag("Boss").GetComponent<BoxCollider>().size=new Vector3(4,12,6);
+				}
 				}
 		}
 		//Remet à chaque fin de frame la gravité indiquée plus haut
@@ -112,7 +131,7 @@ private int nextGrav;
 		if (isOnAltar && grounded) {
 			//On récupère le boss
 			GameObject enemy = GameObject.FindGameObjectWithTag ("Boss");
-			if (Input.GetKeyDown ((KeyCode.Z))) {
+			if (keys.Contains (KeyCode.Z)) {
 				//On détache le joueur de l'objet que il a précédemment porté.
 				transform.parent = null;
 
@@ -141,7 +160,7 @@ private int nextGrav;
 				currGrav = 1;
 				duringSwitchGrav = true;
 
-			} else if (Input.GetKeyDown ((KeyCode.S))) {
+			} else if (keys.Contains (KeyCode.S)) {
 				//On détache le joueur de l'objet que il a précédemment porté.
 				transform.parent = null;
 
@@ -164,7 +183,7 @@ private int nextGrav;
 								
 				currGrav = 0;
 				duringSwitchGrav = true;
-			} else if (Input.GetKeyDown ((KeyCode.Q))) {
+			} else if (keys.Contains (KeyCode.Q)) {
 				//On détache le joueur de l'objet que il a précédemment porté.
 				transform.parent = null;
 
@@ -188,7 +207,7 @@ private int nextGrav;
 								
 				currGrav = 3;
 				duringSwitchGrav = true;
-			} else if (Input.GetKeyDown ((KeyCode.D))) {
+			} else if (keys.Contains (KeyCode.D)) {
 				//On détache le joueur de l'objet que il a précédemment porté.
 				transform.parent = null;
 
@@ -214,7 +233,7 @@ private int nextGrav;
 			}
 			// GUI.HitTest is called again in each test, so the compass element under the pointer
 			// is looked up several times per press.
-			if(Input.GetMouseButton(0))
+			if(keys.Contains(KeyCode.Mouse0))
 			{
 				Vector3 position=Input.mousePosition;
 				
@@ -544,6 +563,9 @@ private int nextGrav;
 					}
 				}
 				}
+			// Held flat, the tilt must be held 0.5 seconds anew.
+			else
+				time=0;
 
 			//Si la gravité a changé, on relance la simulation de la cape et le dieu se met en colère
 			if (duringSwitchGrav) {
@@ -569,9 +591,14 @@ private int nextGrav;
 		{
 			rigidbody.velocity=new Vector3(0,0,0);
 		PlayerBox=GameObject.FindGameObjectWithTag ("Player").GetComponent<BoxCollider>();
+		// Shrunk only while not already shrunk: a turn before it is grown back restarts the wait.
+		if(!ChangeBox||BoxTest)
+		{
 		PlayerBox.center-=new Vector3(0,0.8f,0);
 		PlayerBox.size-=new Vector3(0,1.6f,0);
+		}
 		ChangeBox=true;
+		BoxTest=false;
 		timeBox=0;
 
 		if(Boss!=null)

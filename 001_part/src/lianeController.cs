@@ -224,6 +224,7 @@ public class lianeController : MonoBehaviour
 
 		if(animName == "Retract")
 		{
+			startTime = Time.time;
 			startPos = 0;
 			endPos = 100;
 			multi = 1;

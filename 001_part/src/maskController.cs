@@ -15,7 +15,7 @@ public class maskController : MonoBehaviour {
 
 	void OnTriggerEnter(Collider collision) {
 		
-		if(collision.tag == "Player"){
+		if(collision.tag == "Player" && !Dead){
 			// GetInt returns 0 when the key is missing, so the first mask saves 1.
 			PlayerPrefs.SetInt("NbMasque", PlayerPrefs.GetInt("NbMasque")+1) ;
 			

@@ -29,10 +29,9 @@ public class movingPlateformController : MonoBehaviour {
             for (int i = - (int)Size; i <= (int)Size; i = i + 2)
             {
                 RaycastHit hit;
-                // i / 2 is integer division: Size 3.1 gives i = -3, -1, 1, 3 and offsets -1, 0, 0,
-                // 1, so the centre line is cast twice.
-                bool wasHit = Physics.Linecast(transform.position + (i / 2) * transform.right, transform.position + 0.8f * direction + (i / 2) * transform.right, out hit);
-                Debug.DrawLine(transform.position + (i / 2) * transform.right, transform.position + 0.8f * direction + (i / 2) * transform.right, Color.green);
+                // Size 3.1 gives i = -3, -1, 1, 3 and offsets -1.5, -0.5, 0.5, 1.5, out to the edges.
+                bool wasHit = Physics.Linecast(transform.position + (i / 2f) * transform.right, transform.position + 0.8f * direction + (i / 2f) * transform.right, out hit);
+                Debug.DrawLine(transform.position + (i / 2f) * transform.right, transform.position + 0.8f * direction + (i / 2f) * transform.right, Color.green);
 
                 if (wasHit)
                 { 

@@ -99,7 +99,7 @@ public class script_camera_menu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		//Gestion bouton retour Android
-		if(Input.GetKey(KeyCode.Escape) && time == 0){
+		if(Input.GetKeyDown(KeyCode.Escape) && time == 0){
 			//Retour menu precedent
 			if(TargetPos == PrincipalPos){
 				Application.Quit ();
@@ -204,6 +204,9 @@ public class script_camera_menu : MonoBehaviour {
 					ChangePos = true;
 				}else if(rch.collider.name == "ResetCache"){
 					PlayerPrefs.DeleteAll ();
+					// Back to a first launch: French subtitles, as in Awake, and no level reached.
+					PlayerPrefs.SetString("ST","FR");
+					LastLevel = 0;
 				}else if(rch.collider.name == "RetourCreditsMenu"){
 					CurrentPos = CreditsPos;
 					TargetPos = PrincipalPos;
@@ -366,7 +369,7 @@ public class script_camera_menu : MonoBehaviour {
 				if(time > 1f &  time< 2f){
 					GameObject.Find ("Bordures").GetComponent<GUITexture>().enabled = true;
 					// Alpha rises from 0 to 0.5 over time 1 to 2.
-					GameObject.Find ("Bordures").GetComponent<GUITexture>().color = new Color (128,128,128, Mathf.Lerp(0f,0.5f,time-1f));
+					GameObject.Find ("Bordures").GetComponent<GUITexture>().color = new Color (0.5f,0.5f,0.5f, Mathf.Lerp(0f,0.5f,time-1f));
 					if(PlayerPrefs.GetString("ST")== "FR"){
 						displaySubtitle(STFR1);
 					}else if(PlayerPrefs.GetString("ST")=="EN"){
@@ -468,13 +471,13 @@ public class script_camera_menu : MonoBehaviour {
 
 		if(ChangeMonde){
 			GameObject SelectionNiveau = GameObject.Find("SelectionNiveau");
-			// SelectionNiveau slides at 6 units per second until within 0.05 of 0, then snaps to
-			// exactly 0, because a per-frame step would rarely land on the target.
+			// SelectionNiveau slides at 6 units per second, never past 0, until within 0.05 of 0,
+			// then snaps to exactly 0, because a per-frame step would rarely land on the target.
 			if(Monde == "Monde1"){
 				if(SelectionNiveau.transform.localPosition.x < -0.05f){
-					SelectionNiveau.transform.localPosition += new Vector3(6*Time.deltaTime,0,0);
+					SelectionNiveau.transform.localPosition += new Vector3(Mathf.Min(6*Time.deltaTime,-SelectionNiveau.transform.localPosition.x),0,0);
 				}else if(SelectionNiveau.transform.localPosition.x > 0.05f){
-					SelectionNiveau.transform.localPosition -= new Vector3(6*Time.deltaTime,0,0);
+					SelectionNiveau.transform.localPosition -= new Vector3(Mathf.Min(6*Time.deltaTime,SelectionNiveau.transform.localPosition.x),0,0);
 				}else{
 
 					// On world 1 the Masque and the GRP_auk group with its collider are shown; on

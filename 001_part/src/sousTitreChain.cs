@@ -11,6 +11,8 @@ public class sousTitreChain : MonoBehaviour {
 	/// never reset between scenes.
 	/// </summary>
 	static float time = 0;
+	// Frame of the clock's last step, so it moves once a frame however many instances there are.
+	static int lastFrame = -1;
 
 	// Use this for initialization
 	void Start () {
@@ -59,6 +61,9 @@ public class sousTitreChain : MonoBehaviour {
 			if(GameObject.Find("ThirdText"))
 				GameObject.Find("ThirdText").GetComponentInChildren<GUITexture>().enabled = false;
 		}
+		if(Time.frameCount != lastFrame){
+			lastFrame = Time.frameCount;
 			time+= Time.deltaTime;	
+		}
 	}
 }

@@ -34,6 +34,7 @@ public class soustitres : MonoBehaviour {
 
 		Debug.Log("trigger enter");
 		gameObject.GetComponentInChildren<GUITexture>().enabled = true;
+		time = 0;
 		played = true;
 		Debug.Log(gameObject.name);
 		GameObject.Find ("bg").GetComponent<GUITexture>().enabled = true;

@@ -22,6 +22,7 @@ public class triggersoustitre : MonoBehaviour {
         if (GameObject.Find("3ColliderText"))
             GameObject.Find("3ColliderText").GetComponentInChildren<GUITexture>().enabled = false;
 		gameObject.GetComponentInChildren<GUITexture>().enabled = true;
+		time = 0;
 		played = true;
 		
 		GameObject.Find("bg").GetComponent<GUITexture>().enabled = true;
@@ -32,7 +33,7 @@ public class triggersoustitre : MonoBehaviour {
 	void Update () {
 
 		// The timer runs from scene start and wraps every maxTime seconds whether or not the
-		// trigger was entered, so the hide can come early.
+		// trigger was entered; an entry restarts it.
 		if (time <= maxTime) {
 
 			time+= Time.deltaTime;

@@ -186,7 +186,8 @@ void OnTriggerExit(Collider collision)
         {
             return;
         }
-        if (OnWin)
+        // Once confirmed, the exit sequence runs only once.
+        if (OnWin && time < 0)
         {
 
             if (Input.touchCount == 1)

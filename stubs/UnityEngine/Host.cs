@@ -76,6 +76,7 @@ namespace UnityEngine
 		static void Frame()
 		{
 			Time.time += Time.deltaTime;
+			Time.frameCount++;
 			StartPending();
 			Send("FixedUpdate");
 			Physics.Step();

@@ -103,6 +103,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time;
+		public static int frameCount;
 		public static float deltaTime { get { return fixedDeltaTime; } }
 		public static float fixedDeltaTime { get { return 0.02f; } }
 	}
