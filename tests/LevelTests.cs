@@ -62,11 +62,16 @@ public class LevelTests
 		Assert.Equal(0, H.GetComponentInChildren<InteractiveCloth>().tearFactor);
 		Assert.Equal("Anger", H.GetComponent<godController>().getGodState());
 		Host.Step(60); // on the right wall
-		Kit.Click(GameObject.Find("BoussoleS"));
+		Kit.MouseDown(Kit.ScreenOfGui(GameObject.Find("BoussoleS"))); // held on, and landed, it turns once
+		Host.Step(80);
+		Kit.MouseUp();
 		Assert.Equal(0, g.currGrav);
 		Assert.Equal(2, PlayerPrefs.GetInt("NbRotate"));
 		Assert.True(On("Droite") && !On("DroiteP") && flat.enabled && !side.enabled);
-		Host.Step(60);
+		Input.acceleration = Vector3.up; // a short tilt, then flat: it counts for nothing
+		Host.Step(15);
+		Input.acceleration = Vector3.zero;
+		Host.Step(5);
 		Input.acceleration = Vector3.up;
 		Host.Step(20);
 		Assert.Equal(0, g.currGrav);
@@ -79,6 +84,16 @@ public class LevelTests
 		Host.Step(60);
 		Assert.Equal(1, g.currGrav);
 		Assert.Same(g, H.GetComponent<gravityController>()); // no reload on the way
+		Assert.Empty(Host.Errors);
+		// Two turns in a row shrink the box once; it is whole again, the boss gone before its own reset.
+		GameObject boss = null;
+		Kit.Level(extra: () => { Altar(0); boss = Kit.Obj("Boss", null, "Boss", 20, 1); boss.Box(4, 2, 2); boss.Add<Rigidbody>(); });
+		Kit.Key(KeyCode.S);
+		Kit.Key(KeyCode.S);
+		Host.Seconds(0.6f);
+		UnityEngine.Object.Destroy(boss);
+		Host.Seconds(0.6f);
+		Assert.Equal(2, H.GetComponent<BoxCollider>().size.y, 3);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -142,6 +157,20 @@ public class LevelTests
 		Host.Step();
 		Input.touches = new Touch[0];
 		Assert.Equal(2, PlayerPrefs.GetInt("NbPriere"));
+		Assert.Empty(Host.Errors);
+		// No eye in the level, and joy comes while the anger music still fades in.
+		Kit.Level(extra: () =>
+		{
+			Altar(0);
+			GameObject.FindWithTag("Eye").tag = "Untagged";
+			H.GetComponent<PrayPlayer>().prayTime = 1;
+		});
+		Kit.Key(KeyCode.S);
+		Kit.Key(KeyCode.E);
+		Host.Seconds(3);
+		Assert.Equal("Joy", H.GetComponent<godController>().getGodState());
+		Assert.Equal(0.2f, Of<AudioSource>("Music Joy").volume, 3);
+		Assert.Equal(0, Of<AudioSource>("Music Anger").volume, 3);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -208,7 +237,11 @@ public class LevelTests
 		WalkUntil(KeyCode.RightArrow, () => PlayerPrefs.GetInt("NbMasque") > 0);
 		Assert.Equal(1, PlayerPrefs.GetInt("NbMasque"));
 		Assert.Same(Camera.main.transform, m.transform.parent);
-		Host.Seconds(2.2f);
+		Host.Seconds(0.5f);
+		H.transform.position = m.transform.position - new Vector3(0, 1, 0); // touched again in flight
+		Host.Step();
+		H.transform.position = Vector3.zero;
+		Host.Seconds(1.7f);
 		Assert.True(Dist(m.transform.localPosition, new Vector3(0, 1.6f, 4)) < 0.01f);
 		Assert.False(m.transform.Find("aura").gameObject.activeSelf);
 		Host.Seconds(1.4f);
@@ -228,12 +261,12 @@ public class LevelTests
 		PlayerPrefs.SetInt("NbPriere", 1);
 		WalkUntil(KeyCode.RightArrow, () => end.transform.Find("aura").gameObject.activeSelf);
 		Assert.True(end.GetComponentInChildren<Light>().enabled);
-		Kit.Key(KeyCode.E);
+		Kit.Hold(KeyCode.E, 40); // held 0.8 s: the scores still come 1 s after the press
 		Assert.Equal(2, PlayerPrefs.GetInt("LastLevel"));
 		Assert.False(On("Droite"));
 		Assert.Equal("Corps", Of<MeshRenderer>("Body").material.mainTexture.name);
 		Assert.Null(GameObject.Find("EcranScores"));
-		Host.Seconds(1.1f);
+		Host.Seconds(0.3f);
 		Assert.Equal("03", Number("NbRotations"));
 		Assert.Equal("01", Number("NbPrieres"));
 		Assert.Equal("Or", Of<MeshRenderer>("Soleil").material.mainTexture.name); // 4 > 3 with the mask
@@ -353,6 +386,20 @@ public class LevelTests
 		Of<BossController>("Boss").CheckUp = true;
 		Host.Step(2);
 		Assert.Equal(Vector3.down, below.direction);
+		Assert.Empty(Host.Errors);
+		// The left foot on a ledge, the right on a platform: the platform carries the hero.
+		movingPlateformController carrier = null;
+		Kit.Level(extra: () =>
+		{
+			Ground("Rebord", -1.5f, 0.75f, 3, 0.5f);
+			carrier = Platform(Kit.Obj("Plateformes"), 1.55f, 0.75f, Vector3.right, false);
+			carrier.gameObject.layer = Kit.Layer("Ground");
+			carrier.gameObject.Add<MeshRenderer>();
+			carrier.speed = 0.2f;
+			H.transform.position = new Vector3(0, 1, 0);
+		});
+		Host.Step(5);
+		Assert.Same(carrier.transform, H.transform.parent);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -555,8 +602,10 @@ public class LevelTests
 	{
 		Kit.Level(level, () => { PlayerPrefs.SetInt("LastLevel", last); End(0); });
 		Kit.Touch(new Vector3(640, 250, 0), TouchPhase.Stationary);
-		Host.Step();
+		Host.Step(40); // a finger kept down 0.8 s: the scores still come 1 s after it landed
 		Input.touches = new Touch[0];
+		Host.Seconds(0.3f);
+		Assert.NotNull(GameObject.Find("EcranScores"));
 		return PlayerPrefs.GetInt("LastLevel");
 	}
 

@@ -152,6 +152,17 @@ public class VoiceTests
 		}
 		At(12);
 		Assert.Equal("bg,t4", Shown());
+		// Entered again just before its clock wraps (10 s, 14 s), a text stays its full time.
+		At(0);
+		while (Time.time < 9.7f) Host.Step();
+		At(12);
+		Host.Seconds(.6f);
+		Assert.Equal("bg,t4", Shown());
+		At(0);
+		while (Time.time < 13.7f) Host.Step();
+		At(3);
+		Host.Seconds(.6f);
+		Assert.Contains("t1", Shown());
 		Assert.Empty(Host.Errors);
 
 		// Second tutorial: the timed chain (1, 2, 3 s), then the eye's clips after praying, then E.
@@ -285,7 +296,7 @@ public class VoiceTests
 	[Fact]
 	public void VineAnimationTable()
 	{
-		Kit.Level("1_level1", () =>
+		Action build = () =>
 		{
 			GameObject v = Kit.Obj("Liane", null, "Ronce", 10, 1);
 			v.transform.rotation = Quaternion.Euler(0, 0, -90);
@@ -293,7 +304,8 @@ public class VoiceTests
 			Kit.Obj("Mesh", v).Add<SkinnedMeshRenderer>().SetBlendShapeWeight(0, 100); // calm: extended
 			Kit.Obj("Thorns", v).Box();
 			v.Add<lianeController>();
-		});
+		};
+		Kit.Level("1_level1", build);
 		GameObject vine = GameObject.Find("Liane");
 		BoxCollider thorns = vine.GetComponentInChildren<BoxCollider>();
 		// Anger at a turn to the right: activated, it starts from extended (row 1), blending out over 1 s.
@@ -319,6 +331,15 @@ public class VoiceTests
 		Assert.InRange(Lid(vine), 20, 45);
 		Host.Seconds(.3f);
 		Assert.Equal(0, Lid(vine));
+		Assert.Empty(Host.Errors);
+		// Activated 2 s in at a turn to the left, it settles in the Retract idle: a 1 s blend from 0.
+		Kit.Level("1_level1", build);
+		vine = GameObject.Find("Liane");
+		vine.GetComponentInChildren<SkinnedMeshRenderer>().SetBlendShapeWeight(0, 0);
+		Host.Seconds(2);
+		Assert.Equal("", Turn(vine, -9.81f, 0, true));
+		Host.Seconds(.5f);
+		Assert.InRange(Lid(vine), 40, 60);
 		Assert.Empty(Host.Errors);
 	}
 

@@ -118,6 +118,8 @@ public class godController : MonoBehaviour
 				objects [i].renderer.material.mainTexture = textEyeJoy;
 			}
 			
+			// A level may have no eye, as setAnger allows.
+			if (GameObject.FindGameObjectWithTag ("Eye")) {
 			eyeController eye = GameObject.FindGameObjectWithTag ("Eye").GetComponent<eyeController> ();
 			
 			// The eye slides along 0 (anger), 50 (neutral) and 100 (joy); startPos is set from the
@@ -129,6 +131,7 @@ public class godController : MonoBehaviour
 			}
 			eye.endPos = 100;
 			eye.ChangeState = true;
+			}
 			stateCurr = stateGod.Joy;
 		}
 	}
