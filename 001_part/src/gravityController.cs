@@ -47,6 +47,7 @@ private int nextGrav;
 	// Presses read in Update and kept for the next physics step, so none is missed between two
 	// steps nor handled again when several steps run in one frame.
 	private List<KeyCode> pressed = new List<KeyCode>();
+	private static KeyCode[] turnKeys = {KeyCode.Z, KeyCode.S, KeyCode.Q, KeyCode.D, KeyCode.Mouse0};
 	// Use this for initialization
 	//Sera appelé bien avant le premier frame actualisé
 	void Awake ()
@@ -65,7 +66,7 @@ private int nextGrav;
 	
 	void Update ()
 	{
-		foreach (KeyCode key in new KeyCode[] {KeyCode.Z, KeyCode.S, KeyCode.Q, KeyCode.D, KeyCode.Mouse0}) {
+		foreach (KeyCode key in turnKeys) {
 			if (Input.GetKeyDown (key)) {
 				pressed.Add (key);
 			}
