@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Ensures an AudioSource exists before Start sets its volume.

@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Unit names for amounts; nothing here uses them.

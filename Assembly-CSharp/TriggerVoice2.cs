@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Plays three tutorial clips in order as each subtitle collider reports it has played.

@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Has no behaviour.

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 public class restartController : MonoBehaviour {
-	public restartController () {
-	}
 
 	void OnMouseDown()
 	{

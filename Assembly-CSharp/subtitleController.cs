@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Plays one voice clip and shows up to three timed subtitle images in French or English. A static

@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Shows this trigger's subtitle and its background when entered, hiding the three collider

@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Plays this object's sound on the first trigger entry and silences the three other voice

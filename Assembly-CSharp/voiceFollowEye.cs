@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Keeps one voice object across scene loads outside tutorial levels and moves it to the "Eye"

@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Plays the first tutorial eye clip once, while the player stands in this trigger after praying.

@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Plays the second tutorial clip once, after the first clip has played and E is held, or when a

@@ -1,4 +1,4 @@
-using System;using UnityEngine;
+using UnityEngine;
 
 /// <summary>
 /// Level exit: sets the player's current level, lights the altar torches while the player stands
