@@ -126,8 +126,8 @@ public class ChoixLevel : MonoBehaviour {
 							transform.FindChild("NbRotations").transform.FindChild("Chiffre2").gameObject.SetActive(true);
 							// Two digits are drawn as tens and units, e.g. 37 gives sprites 3 and
 							// 7; a value of 100 or more would index past spriteNb.
-							transform.FindChild("NbRotations").transform.FindChild("Chiffre1").GetComponent<SpriteRenderer>().sprite = spriteNb[(int)(NbRotate/10)];
-							transform.FindChild("NbRotations").transform.FindChild("Chiffre2").GetComponent<SpriteRenderer>().sprite = spriteNb[(int)(NbRotate%10)];
+							transform.FindChild("NbRotations").transform.FindChild("Chiffre1").GetComponent<SpriteRenderer>().sprite = spriteNb[NbRotate/10];
+							transform.FindChild("NbRotations").transform.FindChild("Chiffre2").GetComponent<SpriteRenderer>().sprite = spriteNb[NbRotate%10];
 						}
 						if(NbPriere == -1)
 						{
@@ -136,8 +136,8 @@ public class ChoixLevel : MonoBehaviour {
 						}else{
 							transform.FindChild("NbPrieres").transform.FindChild("Chiffre1").gameObject.SetActive(true);
 							transform.FindChild("NbPrieres").transform.FindChild("Chiffre2").gameObject.SetActive(true);
-							transform.FindChild("NbPrieres").transform.FindChild("Chiffre1").GetComponent<SpriteRenderer>().sprite = spriteNb[(int)(NbPriere/10)];
-							transform.FindChild("NbPrieres").transform.FindChild("Chiffre2").GetComponent<SpriteRenderer>().sprite = spriteNb[(int)(NbPriere%10)];
+							transform.FindChild("NbPrieres").transform.FindChild("Chiffre1").GetComponent<SpriteRenderer>().sprite = spriteNb[NbPriere/10];
+							transform.FindChild("NbPrieres").transform.FindChild("Chiffre2").GetComponent<SpriteRenderer>().sprite = spriteNb[NbPriere%10];
 						}
 						// All medals are cleared first so a level without a score shows none and
 						// one with a score shows only its own.

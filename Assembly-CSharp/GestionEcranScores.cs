@@ -101,7 +101,7 @@ public class GestionEcranScores : MonoBehaviour {
 		// Slides the screen from y=3 to 0 over two seconds, e.g. y=1.5 at one second.
 		if(time<=2){
 			transform.localPosition = new Vector3(0,Mathf.Lerp(3, 0, time/2),0);
-			time+=(Time.deltaTime);
+			time+=Time.deltaTime;
 		}
 		
 		
@@ -112,8 +112,7 @@ public class GestionEcranScores : MonoBehaviour {
 	/// mask was collected and b otherwise. Scenes not listed always get 4.
 	/// </summary>
 	int CalculScore(){
-		string Niveau;
-		Niveau = Application.loadedLevelName;
+		string Niveau = Application.loadedLevelName;
 		int NbPriereUn=0;
 		int NbPriereDeux=0;
 		if(Niveau == "1_level1")

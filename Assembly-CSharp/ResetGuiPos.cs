@@ -16,7 +16,7 @@ public class ResetGuiPos : MonoBehaviour {
 		
 		if(time>=0 && time<=2){
 			transform.position = new Vector3(0, Mathf.Lerp(3, 0, time/2));
-			time+=(Time.deltaTime);
+			time+=Time.deltaTime;
 		}
 		else if(time>2){
 			transform.position = new Vector3(0, 0, 0);

@@ -55,7 +55,7 @@ public class lianeController : MonoBehaviour
 	{
 		anim = GetComponent<Animation>();
 
-		gravVector = (GameObject.FindWithTag ("Player").GetComponent("gravityController") as gravityController).gravVec;
+		gravVector = GameObject.FindWithTag ("Player").GetComponent<gravityController>().gravVec;
 		lastVector = new Vector3 (0, 0, 0);
 
 		// Index is grav*4 + vine up index, both 0–3 from vectorToGrav. E.g. grav 2, up 1 gives
@@ -101,10 +101,10 @@ public class lianeController : MonoBehaviour
 		if(!lockLiane)
 		{
 			
-			if(gravVector != (GameObject.FindWithTag ("Player").GetComponent("gravityController") as gravityController).gravVec)
+			if(gravVector != GameObject.FindWithTag ("Player").GetComponent<gravityController>().gravVec)
 			{
 				lastVector = gravVector;
-				gravVector = (GameObject.FindWithTag ("Player").GetComponent("gravityController") as gravityController).gravVec;
+				gravVector = GameObject.FindWithTag ("Player").GetComponent<gravityController>().gravVec;
 				changeAnim = true;
 			}
 
@@ -234,7 +234,7 @@ public class lianeController : MonoBehaviour
 		{
 			if(lastAnimIdle != string.Empty)
 			{
-				base.animation.Stop(lastAnimIdle);
+				animation.Stop(lastAnimIdle);
 			}
 
 			// Queues the same idle clip three times, slowing 1.8, 1.3, then 1.0, the last one
@@ -349,7 +349,7 @@ public class lianeController : MonoBehaviour
 			// Cleared so a later Stop is not issued again for the same idle clip.
 			if(lastAnimIdle != string.Empty)
 			{
-				base.animation.Stop(lastAnimIdle);
+				animation.Stop(lastAnimIdle);
 				lastAnimIdle = string.Empty;
 			}
 
@@ -441,12 +441,9 @@ public class lianeController : MonoBehaviour
 		// Weight of blend shape 0 on the first child SkinnedMeshRenderer, or -1 if there is none.
 		compo= GetComponentsInChildren(typeof(SkinnedMeshRenderer));
 		
-		SkinnedMeshRenderer s;
-
 		foreach (SkinnedMeshRenderer comp in compo)				
 		{
-			s = (SkinnedMeshRenderer)comp;
-			return s.GetBlendShapeWeight(0);
+			return comp.GetBlendShapeWeight(0);
 		}
 		return -1;
 	}

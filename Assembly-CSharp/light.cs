@@ -16,7 +16,7 @@ public class light : MonoBehaviour
 		// Fixed x of 8 with time as y gives a smooth flicker; Lerp clamps the noise into the
 		// min–max range.
 		float noise= Mathf.PerlinNoise(random, Time.time);
-		base.light.intensity= Mathf.Lerp(minIntensity, maxIntensity, noise);
+		light.intensity= Mathf.Lerp(minIntensity, maxIntensity, noise);
 	}
 
 }

@@ -139,8 +139,7 @@ void OnTriggerEnter(Collider collision)
             
             Transform go = transform.FindChild("Torches").transform.GetChild(i);
             // Only torch children whose name contains "Altar" are lit.
-            bool c = go.name.IndexOf("Altar") != -1;
-            if (c)
+            if (go.name.IndexOf("Altar") != -1)
             {
                 go.FindChild("TestTorche").GetComponent<ParticleSystem>().enableEmission = true;
                 go.FindChild("TestTorche").GetComponent<Light>().enabled = true;
@@ -166,8 +165,7 @@ void OnTriggerExit(Collider collision)
         {
 
             Transform go = transform.FindChild("Torches").transform.GetChild(i);
-            bool c = go.name.IndexOf("Altar") != -1;
-            if (c)
+            if (go.name.IndexOf("Altar") != -1)
             {
                 go.FindChild("TestTorche").GetComponent<ParticleSystem>().enableEmission = false;
                 go.FindChild("TestTorche").GetComponent<Light>().enabled = false;
