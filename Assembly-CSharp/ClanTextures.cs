@@ -36,9 +36,9 @@ public class ClanTextures : MonoBehaviour {
 				{
 					mr.enabled=false;
 				}
-				foreach(BoxCollider mr in tm.GetComponentsInChildren<BoxCollider>())
+				foreach(BoxCollider box in tm.GetComponentsInChildren<BoxCollider>())
 				{
-					mr.enabled=false;
+					box.enabled=false;
 				}
 				
 			}

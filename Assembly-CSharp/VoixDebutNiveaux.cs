@@ -2,18 +2,18 @@ using UnityEngine;
 
 public class VoixDebutNiveaux : MonoBehaviour {
 
-	string name;
+	string voixOffKey;
 
 	// Use this for initialization
 	void Awake () {
 		// Per-level key: 1 or missing plays the voice-over, 0 means it has already finished.
-		name = Application.loadedLevelName + "VoixOff";
-		if(!PlayerPrefs.HasKey(name))
+		voixOffKey = Application.loadedLevelName + "VoixOff";
+		if(!PlayerPrefs.HasKey(voixOffKey))
 		{
-			PlayerPrefs.SetInt(name,1);
+			PlayerPrefs.SetInt(voixOffKey,1);
 			audio.Play();
 		}
-		else if(PlayerPrefs.GetInt(name) == 1)
+		else if(PlayerPrefs.GetInt(voixOffKey) == 1)
 		{
 			audio.Play();
 		}
@@ -25,7 +25,7 @@ public class VoixDebutNiveaux : MonoBehaviour {
 		if(!audio.isPlaying)
 		{
 		// Set once the clip stops, so a restart before it ends plays it again.
-		PlayerPrefs.SetInt(name,0);
+		PlayerPrefs.SetInt(voixOffKey,0);
 		}
 	}
 }

@@ -376,17 +376,17 @@ public class cameraController : MonoBehaviour
 	            
                 if (zoom)
 				{
-	                Vector3 mousePos = Input.touches[0].position - Input.touches[1].position;
+	                Vector3 spread = Input.touches[0].position - Input.touches[1].position;
 	                               
 	                // A spread of 50 pixels moves the camera 1 unit along z. Spreading the fingers
 	                // brings it closer, clamped to [zoom_min, zoom_max].
-	                float cameraZpos = Mathf.Min(zoom_max, transform.position.z + ((mousePos.magnitude - ecart) / 50));
+	                float cameraZpos = Mathf.Min(zoom_max, transform.position.z + ((spread.magnitude - ecart) / 50));
 	                cameraZpos = Mathf.Max(zoom_min, cameraZpos);
 	                transform.position = new Vector3(transform.position.x, transform.position.y, cameraZpos);
 	               
 	                // The baseline is updated each frame, so the zoom follows the change since the
 	                // last frame, not since the touch began.
-	                ecart = mousePos.magnitude;
+	                ecart = spread.magnitude;
 	            
 	        	}
 			}

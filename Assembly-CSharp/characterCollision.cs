@@ -37,11 +37,11 @@ public class characterCollision : MonoBehaviour
 	/// Each array holds 1 where ray i hit an enabled Ground collider and 0 otherwise. Index order
 	/// matches the child names 1..4.
 	/// </summary>
-	int[] Check1 = new int[4];
-	int[] Check2 = new int[4];
-	int[] Check3 = new int[4];
-	int[] Check4 = new int[4];
-	int[] Check5 = new int[4];
+	int[] CheckLL = new int[4];
+	int[] CheckL = new int[4];
+	int[] CheckP = new int[4];
+	int[] CheckR = new int[4];
+	int[] CheckRR = new int[4];
 
 	/// <summary>
 	/// Every child under "Checks" must exist, or Check() will throw on the missing one.
@@ -85,11 +85,11 @@ public class characterCollision : MonoBehaviour
 	{
 		// The flags are cleared each call because only hits set them; a miss leaves a 0.
 		for (int i = 0; i < 4; i++) {
-			Check1 [i] = 0;
-			Check2 [i] = 0;
-			Check3 [i] = 0;
-			Check4 [i] = 0;
-			Check5 [i] = 0;
+			CheckLL [i] = 0;
+			CheckL [i] = 0;
+			CheckP [i] = 0;
+			CheckR [i] = 0;
+			CheckRR [i] = 0;
 		}
 
 		RaycastHit theHit;
@@ -103,7 +103,7 @@ public class characterCollision : MonoBehaviour
 		// ignored.
 		if(test && theHit.collider.enabled){
 			
-			Check1[0] = 1;
+			CheckLL[0] = 1;
 			Debug.DrawLine (transform.position, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position, LL1Check.position,Color.green);
 		}
@@ -112,7 +112,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check1[1] = 1;
+			CheckLL[1] = 1;
 			
 			Debug.DrawLine (transform.position + 1.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 1.5f*transform.up, LL2Check.position,Color.green);
@@ -124,7 +124,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check1[2] = 1;
+			CheckLL[2] = 1;
 			Debug.DrawLine (transform.position + 0.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 0.5f*transform.up, LL3Check.position,Color.green);
 		}
@@ -135,7 +135,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check1[3] = 1;
+			CheckLL[3] = 1;
 			Debug.DrawLine (transform.position , theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position , LL4Check.position,Color.green);
 		}
@@ -144,7 +144,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check2[0] = 1;
+			CheckL[0] = 1;
 			Debug.DrawLine (transform.position , theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position , L1Check.position,Color.green);
 		}
@@ -155,7 +155,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check2[1] = 1;
+			CheckL[1] = 1;
 			Debug.DrawLine (transform.position + 1.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 1.5f*transform.up, L2Check.position,Color.green);
 		}
@@ -168,7 +168,7 @@ public class characterCollision : MonoBehaviour
 		// is not reported as blocked there.
 		if(test && theHit.collider.enabled && theHit.collider.gameObject.tag != "Spike"){
 			
-			Check2[2] = 1;
+			CheckL[2] = 1;
 			Debug.DrawLine (transform.position + 0.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 0.5f*transform.up, L3Check.position,Color.green);
 		}
@@ -179,7 +179,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check2[3] = 1;
+			CheckL[3] = 1;
 			Debug.DrawLine (transform.position + 0.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 0.5f*transform.up, L4Check.position,Color.green);
 		}
@@ -189,7 +189,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check3[0] = 1;
+			CheckP[0] = 1;
 			Debug.DrawLine (transform.position + transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + transform.up, P1Check.position,Color.green);
 		}
@@ -200,7 +200,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check3[1] = 1;
+			CheckP[1] = 1;
 			Debug.DrawLine (transform.position , theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position , P2Check.position,Color.green);
 		}
@@ -211,7 +211,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check3[2] = 1;
+			CheckP[2] = 1;
 			Debug.DrawLine (transform.position , theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position , P3Check.position,Color.green);
 		}
@@ -222,7 +222,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check3[3] = 1;
+			CheckP[3] = 1;
 			Debug.DrawLine (transform.position + transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + transform.up, P4Check.position,Color.green);
 		}
@@ -232,7 +232,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check4[0] = 1;
+			CheckR[0] = 1;
 			Debug.DrawLine (transform.position , theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position , R1Check.position,Color.green);
 		}
@@ -243,7 +243,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check4[1] = 1;
+			CheckR[1] = 1;
 			Debug.DrawLine (transform.position + 1.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 1.5f*transform.up, R2Check.position,Color.green);
 		}
@@ -254,7 +254,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled && theHit.collider.gameObject.tag != "Spike"){
 			
-			Check4[2] = 1;
+			CheckR[2] = 1;
 			Debug.DrawLine (transform.position + 0.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 0.5f*transform.up, R3Check.position,Color.green);
 		}
@@ -265,7 +265,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check4[3] = 1;
+			CheckR[3] = 1;
 			Debug.DrawLine (transform.position + 0.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 0.5f*transform.up, R4Check.position,Color.green);
 		}
@@ -275,7 +275,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check5[0] = 1;
+			CheckRR[0] = 1;
 			Debug.DrawLine (transform.position, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position, RR1Check.position,Color.green);
 		}
@@ -286,7 +286,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check5[1] = 1;
+			CheckRR[1] = 1;
 			Debug.DrawLine (transform.position + 1.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 1.5f*transform.up, RR2Check.position,Color.green);
 		}
@@ -297,7 +297,7 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check5[2] = 1;
+			CheckRR[2] = 1;
 			Debug.DrawLine (transform.position + 0.5f*transform.up, theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position + 0.5f*transform.up, RR3Check.position,Color.green);
 		}
@@ -308,23 +308,23 @@ public class characterCollision : MonoBehaviour
 		
 		if(test && theHit.collider.enabled){
 			
-			Check5[3] = 1;
+			CheckRR[3] = 1;
 			Debug.DrawLine (transform.position , theHit.collider.gameObject.transform.position,Color.red);
 			Debug.DrawLine (transform.position , RR4Check.position,Color.green);
 		}
 
 
 		//Send Raycast Results
-		GetComponent<characterController>().CheckLL = Check1;
-		GetComponent<characterController>().CheckL = Check2;
-		GetComponent<characterController>().CheckP = Check3;
-		GetComponent<characterController>().CheckR = Check4;
-		GetComponent<characterController>().CheckRR = Check5;
+		GetComponent<characterController>().CheckLL = CheckLL;
+		GetComponent<characterController>().CheckL = CheckL;
+		GetComponent<characterController>().CheckP = CheckP;
+		GetComponent<characterController>().CheckR = CheckR;
+		GetComponent<characterController>().CheckRR = CheckRR;
 
 		// Crushed from above and below: rays P1 and P4 both hit. Crushed from the sides: at least
 		// one of L2/L4 and at least one of R2/R4 hit together.
-		bool gameover =  Check3[0]==1 && Check3[3]==1;
-		gameover |= (Check2[1]==1 || Check2[3]==1) && (Check4[1]==1 || Check4[3]==1);
+		bool gameover =  CheckP[0]==1 && CheckP[3]==1;
+		gameover |= (CheckL[1]==1 || CheckL[3]==1) && (CheckR[1]==1 || CheckR[3]==1);
 
 		if(gameover){
 			// Reloading the current scene restarts the level, and the rest of this frame's logic

@@ -12,9 +12,9 @@ public class clothController : MonoBehaviour {
 
 		compo = GetComponentsInChildren<InteractiveCloth>();
 		
-		foreach(InteractiveCloth compo3 in compo){
-			compo3.tearFactor=1f;
-			compo3.tearFactor=0f;
+		foreach(InteractiveCloth cloth in compo){
+			cloth.tearFactor=1f;
+			cloth.tearFactor=0f;
 		}
 
 		

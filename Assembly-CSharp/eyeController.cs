@@ -75,11 +75,11 @@ public class eyeController : MonoBehaviour {
 			
 			// The blend from startPos to endPos takes 2 s.
 			fracDist+=Time.deltaTime/2;
-			SkinnedMeshRenderer[] spelds = GetComponentsInChildren<SkinnedMeshRenderer>();
-			foreach(SkinnedMeshRenderer speld in spelds)
+			SkinnedMeshRenderer[] skins = GetComponentsInChildren<SkinnedMeshRenderer>();
+			foreach(SkinnedMeshRenderer skin in skins)
 			{
 				
-				speld.SetBlendShapeWeight(0,Mathf.Lerp(startPos,endPos,fracDist));
+				skin.SetBlendShapeWeight(0,Mathf.Lerp(startPos,endPos,fracDist));
 			}
 			if (fracDist>1){
 				ChangeState = false;

@@ -43,7 +43,6 @@ private int nextGrav;
 	
 	private GUILayer GUI;
 	
-	private static Dictionary<string,int> d;
 	// Presses read in Update and kept for the next physics step, so none is missed between two
 	// steps nor handled again when several steps run in one frame.
 	private List<KeyCode> pressed = new List<KeyCode>();
@@ -579,7 +578,7 @@ private int nextGrav;
 	private void changeOrientation(string orientation)
 	{
 		Vector3 rot;
-		Vector3 rot2=new Vector3(0,0,0);
+		Vector3 rotBoss=new Vector3(0,0,0);
 		rot = transform.localEulerAngles;
 
 		GameObject[] listBout = GameObject.FindGameObjectsWithTag ("Boutons");
@@ -605,7 +604,7 @@ private int nextGrav;
 		if(Boss!=null)
 		{
 			Boss.GetComponent<Rigidbody>().velocity=new Vector3(0,0,0);
-			rot2=Boss.transform.localEulerAngles;
+			rotBoss=Boss.transform.localEulerAngles;
 			Boss.GetComponent<BoxCollider>().center=new Vector3(0,1.5f,0);
 			Boss.GetComponent<BoxCollider>().size=new Vector3(4,1,1);
 			}
@@ -625,17 +624,17 @@ private int nextGrav;
 				}
 
 		//Bool prennant pour valeur si une autre voix est en cours
-		bool c = false;
+		bool isVoicePlaying = false;
 		//Objet prennant les voix
 		GameObject[] obj = GameObject.FindGameObjectsWithTag ("Voice");
 		//On verifie que le joueur n'est pas en pleine instruction
-		foreach(GameObject curv in obj){
+		foreach(GameObject voice in obj){
 			// Any playing voice-tagged source blocks the random line so instructions are not
 			// talked over.
-			c |= curv.GetComponent<AudioSource> ().isPlaying;
+			isVoicePlaying |= voice.GetComponent<AudioSource> ().isPlaying;
 				}
 		//Si le joueur n'éffectue pas de rotation pour la première fois et que il ne communique par sur l'un des 4 modes de voix
-		if(!audio.isPlaying&&NotFirstRot&&!c)
+		if(!audio.isPlaying&&NotFirstRot&&!isVoicePlaying)
 		{
 			//Joue un commentaire aléatoire à chaque rotation
 			AudioClip sound = Resources.Load ("Voix-off/Voix_rand/random_rotation_"+Random.Range(1,22)) as AudioClip;
@@ -664,7 +663,7 @@ private int nextGrav;
 			}
 			//On remet la rotation, et on la positione normalement
 			rot.z = 0;
-			rot2=new Vector3 (0, 270, 0);
+			rotBoss=new Vector3 (0, 270, 0);
 		}
 			break;
 		case "gravUp":
@@ -682,7 +681,7 @@ private int nextGrav;
 				}
 			}
 			rot.z = 180;
-			rot2=new Vector3 (180, 270, 0);
+			rotBoss=new Vector3 (180, 270, 0);
 		}
 			break;
 		case "gravRight":
@@ -702,7 +701,7 @@ private int nextGrav;
 			// The sign depends on the facing sign in localScale.x and on pastOrientation parity,
 			// e.g. scale 1 with Orientation 1 gives -90.
 			rot.z = transform.localScale.x * 90 * Mathf.Pow (-1, Orientation);
-			rot2=new Vector3 (90, 270, 0);
+			rotBoss=new Vector3 (90, 270, 0);
 		}
 			break;
 		case "gravLeft":
@@ -720,14 +719,14 @@ private int nextGrav;
 				}
 			}
 			rot.z = transform.localScale.x * 90 * Mathf.Pow (-1, Orientation + 1);
-			rot2=new Vector3 (270, 270, 0);
+			rotBoss=new Vector3 (270, 270, 0);
 		}
 			break;
 		}
 		transform.localEulerAngles = rot;
 		if(Boss!=null)
 		{
-			Boss.transform.localEulerAngles=rot2;
+			Boss.transform.localEulerAngles=rotBoss;
 		}
 	}
 	

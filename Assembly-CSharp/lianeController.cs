@@ -263,32 +263,32 @@ public class lianeController : MonoBehaviour
 
 	private void handleAnim(int prevGrav, int currGrav, int lianeUp)
 	{
-		int stp = 0; 
+		int prevState = 0; 
 
 		if(overridePrevState)
 		{
-			stp = 0;
+			prevState = 0;
 			overridePrevState = false;
 		}
 		else
 		{
-			 stp= stateLiane(lianeUp,prevGrav);
+			 prevState= stateLiane(lianeUp,prevGrav);
 		}
 
-		int neXt;
+		int nextState;
 
 		if(overrideNextState)
 		{
-			neXt = 0;
+			nextState = 0;
 		}
 		else
 		{
-			neXt = stateLiane(lianeUp,currGrav);
+			nextState = stateLiane(lianeUp,currGrav);
 		}
 
 		// Called with states, not gravity indices; the row math uses the same 4-wide layout.
-		string anim1 = returnRightAnim(stp,neXt,0);
-		string anim2 = returnRightAnim(stp,neXt,1);
+		string anim1 = returnRightAnim(prevState,nextState,0);
+		string anim2 = returnRightAnim(prevState,nextState,1);
 
 		Debug.Log("Premiere anim : "+anim1+" / Deuxieme anim : "+anim2);
 
@@ -296,7 +296,7 @@ public class lianeController : MonoBehaviour
 		AnimationState aS2 = null;
 
 		// Colliders follow the target state even when both steps are "void".
-		if(neXt == 0)//Extended => desactiver le collider
+		if(nextState == 0)//Extended => desactiver le collider
 		{
 			compo= GetComponentsInChildren<BoxCollider>();
 			foreach (BoxCollider s in compo)				

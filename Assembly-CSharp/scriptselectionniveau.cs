@@ -7,11 +7,11 @@ using UnityEngine;
 public class scriptselectionniveau : MonoBehaviour {
 	public string Level;
 	private string Levelajouer = string.Empty; 
-	private bool OnWin;
+	private bool levelClicked;
 	
 	
 	void Update(){
-		OnWin=false;
+		levelClicked=false;
 		// GetKey is true every frame the button is held, so while dragging the last level collider
 		// hit is kept.
 		if (Input.GetKey(KeyCode.Mouse0))
@@ -23,44 +23,44 @@ public class scriptselectionniveau : MonoBehaviour {
 			if(raySuccess)
 			{
 				if(hit.collider.name=="1_level1"){
-					OnWin=true;
+					levelClicked=true;
 				}
 			
 				if(hit.collider.name=="1_level2"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level3"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level4"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level5"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level6"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level7"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level8"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level9"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_level10"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_Bonus1"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_Bonus2"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				if(hit.collider.name=="1_Bonus4"){
-					OnWin=true;
+					levelClicked=true;
 				}
 				
 				// Ignored until a level has been picked.
@@ -70,7 +70,7 @@ public class scriptselectionniveau : MonoBehaviour {
 				
 				
 			}
-			if (OnWin==true)
+			if (levelClicked==true)
 				{
 				Debug.Log("Level loade :" +Level);
 			
@@ -85,7 +85,7 @@ public class scriptselectionniveau : MonoBehaviour {
 						
                 }
 				}
-				// Reached only when OnWin is set, which needs a successful raycast, so hit is
+				// Reached only when levelClicked is set, which needs a successful raycast, so hit is
 				// filled here.
 				Levelajouer = hit.collider.name;
 			}

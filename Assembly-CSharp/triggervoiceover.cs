@@ -10,16 +10,16 @@ public class triggervoiceover : MonoBehaviour {
 	public GameObject triggerVoixB;
 	public GameObject triggerVoixC;
 	// Use this for initialization
-	bool test;
+	bool played;
 	void Start ()
 	{
-		test = false;
+		played = false;
 	}
 
 	void OnTriggerEnter () {
-			if (test != true) {
+			if (played != true) {
 				audio.Play ();
-				test=true;
+				played=true;
 			triggerVoixA.GetComponent<AudioSource>().enabled = false;
 			triggerVoixB.GetComponent<AudioSource>().enabled = false;
 			triggerVoixC.GetComponent<AudioSource>().enabled = false;

@@ -220,22 +220,22 @@ void OnTriggerExit(Collider collision)
                             if (GetComponent<AudioSource>())
                                 GetComponent<AudioSource>().Play();
                             GUITexture[] textures = GameObject.Find("HUD").GetComponentsInChildren<GUITexture>();
-                            foreach (GUITexture renderr in textures)
-                                renderr.enabled = false;
+                            foreach (GUITexture texture in textures)
+                                texture.enabled = false;
                             MeshRenderer[] renderers = GetComponentsInChildren< MeshRenderer>();
-                            foreach (MeshRenderer renderr in renderers)
+                            foreach (MeshRenderer meshRenderer in renderers)
                             {
 
                                 // Renderers named "Body" get the body texture; every other child
                                 // renderer, including "Body" when no body texture is set, gets the
                                 // cloak texture.
-                                if (renderr.name == "Body" && TextureBody != null)
+                                if (meshRenderer.name == "Body" && TextureBody != null)
                                 {
-                                    renderr.material.mainTexture = TextureBody;
+                                    meshRenderer.material.mainTexture = TextureBody;
                                 }
                                 else if (TextureCloack != null)
                                 {
-                                    renderr.material.mainTexture = TextureCloack;
+                                    meshRenderer.material.mainTexture = TextureCloack;
                                 }
 
                             }
@@ -265,19 +265,19 @@ void OnTriggerExit(Collider collision)
                 if (GetComponent<AudioSource>())
                     GetComponent<AudioSource>().Play();
                 GUITexture[] textures = GameObject.Find("HUD").GetComponentsInChildren<GUITexture>();
-                foreach (GUITexture renderr in textures)
-                    renderr.enabled = false;
+                foreach (GUITexture texture in textures)
+                    texture.enabled = false;
                 MeshRenderer[] renderers = GetComponentsInChildren<MeshRenderer>();
-                foreach (MeshRenderer renderr in renderers)
+                foreach (MeshRenderer meshRenderer in renderers)
                 {
 
-                    if (renderr.name == "Body" && TextureBody != null)
+                    if (meshRenderer.name == "Body" && TextureBody != null)
                     {
-                        renderr.material.mainTexture = TextureBody;
+                        meshRenderer.material.mainTexture = TextureBody;
                     }
                     else if (TextureCloack != null)
                     {
-                        renderr.material.mainTexture = TextureCloack;
+                        meshRenderer.material.mainTexture = TextureCloack;
                     }
 
                 }
