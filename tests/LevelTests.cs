@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 13 to 22 of shared/jobs.md and the level rules, played in Kit's level scene.
+// The level scenes' play and rules, in Kit's level scene.
 public class LevelTests
 {
 	static GameObject H { get { return Kit.Hero; } }
@@ -10,7 +10,7 @@ public class LevelTests
 	static bool On(string gui) { return Of<GUITexture>(gui).enabled; }
 	static float Dist(Vector3 a, Vector3 b) { return Vector3.Distance(a, b); }
 
-	// Job 13: no jump in the air, a jump from the ground, the held right button walks up to a wall, and
+	// No jump in the air, a jump from the ground, the held right button walks up to a wall, and
 	// after a turn the arrows walk along the new floor.
 	[Fact]
 	public void WalkAndJump()
@@ -35,7 +35,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 14: D, the compass and a tilt held 0.5 s each turn gravity on an altar; not a tilt with "Grav" "Manu".
+	// D, the compass and a tilt held 0.5 s each turn gravity on an altar; not a tilt with "Grav" "Manu".
 	[Fact]
 	public void TurnGravity()
 	{
@@ -97,7 +97,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 15: after an anger (S turns to the same side), E on an altar prays; 2 s later the god is joyful.
+	// After an anger (S turns to the same side), E on an altar prays; 2 s later the god is joyful.
 	// A tap on a second altar prays again.
 	[Fact]
 	public void Pray()
@@ -174,7 +174,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 16: a turn (Z) angers the god: traps armed, launcher firing, vines turned, music, lights, background.
+	// A turn (Z) angers the god: traps armed, launcher firing, vines turned, music, lights, background.
 	[Fact]
 	public void GodAnger()
 	{
@@ -202,7 +202,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 17: a hazard kills the hero; on the ground the death plays out and the level reloads. The
+	// A hazard kills the hero; on the ground the death plays out and the level reloads. The
 	// restart button reloads at once.
 	[Fact]
 	public void DeathAndRestart()
@@ -228,7 +228,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 18: the mask counts NbMasque, flies before the camera, then is destroyed after 3.5 s.
+	// The mask counts NbMasque, flies before the camera, then is destroyed after 3.5 s.
 	[Fact]
 	public void Mask()
 	{
@@ -250,7 +250,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 19: through the mask to the exit; E unlocks level 2 and a second later shows the scores;
+	// Through the mask to the exit; E unlocks level 2 and a second later shows the scores;
 	// NextLevel loads the next level, MainMenu the menu.
 	[Fact]
 	public void ExitAndScores()
@@ -284,7 +284,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 20: Escape pauses (play buttons hidden, pause menu shown, no walking or turning), Resume
+	// Escape pauses (play buttons hidden, pause menu shown, no walking or turning), Resume
 	// resumes, the pause button pauses, and Escape then loads the menu.
 	[Fact]
 	public void PauseAndResume()
@@ -310,7 +310,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 21: the camera follows the hero up to the right edge, a drag moves it and it stays, a pinch
+	// The camera follows the hero up to the right edge, a drag moves it and it stays, a pinch
 	// zooms within -20..-5, the backgrounds stay behind it.
 	[Fact]
 	public void CameraFollowsDragsZooms()
@@ -346,7 +346,7 @@ public class LevelTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Job 22: a platform carries the hero, takes a trigger's direction, turns back on the floor; in a boss
+	// A platform carries the hero, takes a trigger's direction, turns back on the floor; in a boss
 	// level it bounces off the boss from above, and from below only with CheckUp.
 	[Fact]
 	public void MovingPlatforms()

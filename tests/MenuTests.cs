@@ -2,11 +2,11 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1 to 12 of jobs.md (the menus), played through the game's scripts with clicks, keys and frames.
+// The menus, played through the game's scripts with clicks, keys and frames.
 public class MenuTests
 {
 	[Fact]
-	public void Job1_PagesSlideEscapeBackAndQuit()
+	public void PagesSlideEscapeBackAndQuit()
 	{
 		Kit.Menu(Progress);
 		Click("Options");
@@ -43,7 +43,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job2_OptionsSubtitlesGravityFacebookReset()
+	public void OptionsSubtitlesGravityFacebookReset()
 	{
 		Kit.Menu(() =>
 		{
@@ -79,7 +79,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job3_Gallery()
+	public void Gallery()
 	{
 		Kit.Menu(() => PlayerPrefs.SetInt("LastLevel", 2));
 		Go("Options", "Galerie");
@@ -101,7 +101,7 @@ public class MenuTests
 	[InlineData("FR")]
 	[InlineData("EN")]
 	[InlineData("OFF")]
-	public void Job4_NewGameIntro(string lang)
+	public void NewGameIntro(string lang)
 	{
 		Kit.Menu(() => Intro(lang));
 		float t0 = Time.time;
@@ -132,7 +132,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job5_LevelChoiceProgressTapAndScroll()
+	public void LevelChoiceProgressTapAndScroll()
 	{
 		Texture[] tex = new Texture[5];
 		Kit.Menu(() =>
@@ -183,7 +183,7 @@ public class MenuTests
 
 	// Jouer and the level numbers: each case takes another branch of ChoixLevel and script_camera_menu
 	// (world 1 character, chief back in world 1 after PrevLevel, world 2 character, world 2 chief).
-	// The bonus numbers are job 6. Saved counts and medal are keyed by the level's name and number.
+	// The bonus numbers are BonusChoice's. Saved counts and medal are keyed by the level's name and number.
 	[Theory]
 	[InlineData("GRP_pnj03", 3, "3", "1_level3")]
 	[InlineData("NextLevel PrevLevel GRP_chef", 10, "10", "1_level10")]
@@ -214,7 +214,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job6_BonusChoice()
+	public void BonusChoice()
 	{
 		Kit.Menu(Progress);
 		Go("Continuer", "Clan", "GRP_auk");
@@ -228,7 +228,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job7_TutorialChoice()
+	public void TutorialChoice()
 	{
 		Kit.Menu(() =>
 		{
@@ -249,7 +249,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job8_LevelList()
+	public void LevelList()
 	{
 		Kit.Menu(() =>
 		{
@@ -267,7 +267,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job9_VolumeSliderAndLevelMusic()
+	public void VolumeSliderAndLevelMusic()
 	{
 		// NiveauSon clamps the slider's world y to +-0.25, so it sits on a page at y 0.
 		GameObject slider = null;
@@ -302,7 +302,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job10_CreditsScroll()
+	public void CreditsScroll()
 	{
 		Kit.Menu(() =>
 		{
@@ -320,7 +320,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job11_ControlLayoutEditor()
+	public void ControlLayoutEditor()
 	{
 		GameObject g = null, d = null, panel = null;
 		Kit.Menu(() =>
@@ -378,7 +378,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void Job12_ModeChoice()
+	public void ModeChoice()
 	{
 		Kit.Play("choiceMode", () => Modes(typeof(mode1), typeof(mode2), typeof(mode3)));
 		for (int i = 1; i <= 3; i++) Host.Register("Mode " + i, () => Modes(typeof(@return)));

@@ -5,8 +5,8 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 23 to 29 (eye, voices, subtitles, cutscene, lights, kept objects, small parts) and the vine
-// and subtitle language rules, run through the game's scripts in built scenes.
+// The eye, voices, subtitles, cutscene, lights, kept objects and small parts, and the vine and
+// subtitle language rules, run through the game's scripts in built scenes.
 public class VoiceTests
 {
 	static readonly List<GameObject> subs = new List<GameObject>();
@@ -22,7 +22,7 @@ public class VoiceTests
 	}
 
 	[Fact]
-	public void Eye() // job 23
+	public void Eye()
 	{
 		UnityEngine.Random.seed = 1;
 		Kit.Level("1_level1", () => { Voice().audio.clip = Kit.Clip("talk", 1); Altar("Altar1", 8); });
@@ -59,7 +59,7 @@ public class VoiceTests
 	}
 
 	[Fact]
-	public void VoiceOversAndSubtitles() // job 24
+	public void VoiceOversAndSubtitles()
 	{
 		Kit.Level("1_level1", () =>
 		{
@@ -126,7 +126,7 @@ public class VoiceTests
 	}
 
 	[Fact]
-	public void TutorialSubtitles() // job 25
+	public void TutorialSubtitles()
 	{
 		Kit.Level("tutorial1", () =>
 		{
@@ -204,7 +204,7 @@ public class VoiceTests
 	}
 
 	[Fact]
-	public void LevelCutscene() // job 26
+	public void LevelCutscene()
 	{
 		foreach (bool skip in new[] { true, false })
 		{
@@ -226,7 +226,7 @@ public class VoiceTests
 	}
 
 	[Fact]
-	public void FlickeringLights() // job 27
+	public void FlickeringLights()
 	{
 		Kit.Play("1_level1", () =>
 		{
@@ -258,7 +258,7 @@ public class VoiceTests
 	}
 
 	[Fact]
-	public void KeptAcrossLoads() // job 28
+	public void KeptAcrossLoads()
 	{
 		Action build = () => { Kit.Obj("Save").Add<SaveData>(); Kit.Obj("Keep").Add<dontDestroyOnLoadHandler>(); };
 		Kit.Play("1_level1", build);
@@ -275,7 +275,7 @@ public class VoiceTests
 	}
 
 	[Fact]
-	public void SmallParts() // job 29
+	public void SmallParts()
 	{
 		Kit.Play("1_level1", () =>
 		{
