@@ -17,7 +17,7 @@ public class NiveauSon : MonoBehaviour {
 		OnTouch = false;
 	}
 	
-	// Usefulness to initialize the volume when loading the scene
+	// Sets the volume when the scene loads
 	void Start(){
 		if(transform.name=="Music") {
 			Volume = PlayerPrefs.GetFloat(transform.name + "Volume", Volume);
